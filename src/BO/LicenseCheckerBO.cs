@@ -113,12 +113,11 @@ namespace notracks.client.BO
             {
                 lock (_lock)
                 {
-                    // The assigned value lands on the old response, which is then replaced, so
-                    // afterwards Result always reads OK whatever was assigned.
-                    if (_validateResponse != null)
-                        _validateResponse.Result = value;
+                    // A stored response keeps its other values; without one, a new one holds the value.
+                    if (_validateResponse == null)
+                        _validateResponse = new ServiceResponse();
 
-                    _validateResponse = new ServiceResponse {Result = ResponseType.OK};
+                    _validateResponse.Result = value;
                 }
             }
         }

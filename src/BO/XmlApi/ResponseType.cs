@@ -1,0 +1,9 @@
+namespace proxy.notracks.BO.XmlApi
+{
+    public enum ResponseType
+    {
+        OK,
+        InvalidLicense,
+        UnknownError
+    }
+}
