@@ -48,6 +48,7 @@ namespace notracks.client
                 Process p = new Process();
                 p.StartInfo = psi;
                 p.Start();
+                p.Dispose();
                 // Success is recorded once the process launches; the outcome of the clearing is
                 // not checked.
                 ObjectsDeleted = ObjectsFound;

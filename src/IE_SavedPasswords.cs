@@ -42,6 +42,7 @@ namespace notracks.client
 				Process p=new Process();
 				p.StartInfo=psi;
 				p.Start();
+				p.Dispose();
 				// Counted as deleted once the process starts, whether or not clearing succeeds.
 				ObjectsDeleted=ObjectsFound;
 			}
