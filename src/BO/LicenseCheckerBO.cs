@@ -1,5 +1,4 @@
 using System;
-using notracks.client.BO;
 using proxy.notracks.BO.XmlApi;
 
 namespace notracks.client.BO
